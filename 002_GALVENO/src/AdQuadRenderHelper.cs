@@ -1,0 +1,20 @@
+using UnityEngine;
+using Snippets;
+
+public class AdQuadRenderHelper : MonoBehaviour {
+	Renderer myRenderer;
+
+	// Use this for initialization
+	void Start() {
+		myRenderer = GetComponent<Renderer>();
+		AdElement ad = g.ownAds.getBannerAd(false);
+		if (ad != null && ad.loadImage())
+			myRenderer.material.mainTexture = ad.tex;
+		
+	}
+	
+	// Update is called once per frame
+	void Update() {
+		
+	}
+}

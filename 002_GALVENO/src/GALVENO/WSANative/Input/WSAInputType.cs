@@ -1,0 +1,12 @@
+namespace GALVENO.WSANative.Input
+{
+    /// <summary>
+    /// Touch is 0, so an unset field reads as Touch.
+    /// </summary>
+    public enum WSAInputType
+    {
+        Touch,
+        Pen,
+        Mouse,
+    }
+}

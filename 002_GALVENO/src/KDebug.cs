@@ -1,0 +1,11 @@
+class KDebug
+{
+    public KDebug()
+    {
+    }
+
+    public static void Log(string str)
+    {
+    }
+
+}
