@@ -43,13 +43,13 @@ public class AdImageShower : MonoBehaviour {
 
 	AdStatus tryToLoadImage(out AdElement ad) {
 		ad = null;
-		if (!g.ownAds.hasDataLoaded()) {
+		if (!Snippets.g.ownAds.hasDataLoaded()) {
 			return AdStatus.NotLoadedYet;
 		}
 
-		ad = g.ownAds.getBannerAd(false);
+		ad = Snippets.g.ownAds.getBannerAd(false);
 		if (ad == null) {
-			if (g.ownAds.hasUnclickedBanners()) {
+			if (Snippets.g.ownAds.hasUnclickedBanners()) {
 				return AdStatus.NotLoadedYet;
 			} else {
 				return AdStatus.NoAdToShow;
@@ -71,9 +71,9 @@ public class AdImageShower : MonoBehaviour {
 		if (waitingMode) {
 			updateAdStatus();
 			updateWaitingMode();//if too much, some decission is taken
-			if (g.ownAdsHavePriority && ownAdStatus == AdStatus.LoadedOK) {
+			if (Snippets.g.ownAdsHavePriority && ownAdStatus == AdStatus.LoadedOK) {
 				showOurAd();
-			} else if (!g.ownAdsHavePriority && otherAdStatus == AdStatus.LoadedOK) {
+			} else if (!Snippets.g.ownAdsHavePriority && otherAdStatus == AdStatus.LoadedOK) {
 				gotoMainMenu(true);
 			} else {
 				if (otherAdStatus == AdStatus.LoadedOK && ownAdStatus == AdStatus.NoAdToShow) {

@@ -7,7 +7,7 @@ public class AdQuadRenderHelper : MonoBehaviour {
 	// Use this for initialization
 	void Start() {
 		myRenderer = GetComponent<Renderer>();
-		AdElement ad = g.ownAds.getBannerAd(false);
+		AdElement ad = Snippets.g.ownAds.getBannerAd(false);
 		if (ad != null && ad.loadImage())
 			myRenderer.material.mainTexture = ad.tex;
 		

@@ -23,20 +23,20 @@ public class FirstRunScript : MonoBehaviour {
 	void Awake() {
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-		g.GoogleTrackerAppID = GoogleTrackerAppID;
-		g.gameID = gameID;
-		g.gameWebVersion = gameWebVersion;
-		g.webProjectName = WebProjectName;
-		g.tracker_androidKey = tracker_androidKey;
-		g.tracker_winKey = tracker_winKey;
-		g.ownAdsHavePriority = ownAdsHavePriority;
+		Snippets.g.GoogleTrackerAppID = GoogleTrackerAppID;
+		Snippets.g.gameID = gameID;
+		Snippets.g.gameWebVersion = gameWebVersion;
+		Snippets.g.webProjectName = WebProjectName;
+		Snippets.g.tracker_androidKey = tracker_androidKey;
+		Snippets.g.tracker_winKey = tracker_winKey;
+		Snippets.g.ownAdsHavePriority = ownAdsHavePriority;
 
-		g.DorrarenToolsInitialize();
+		Snippets.g.DorrarenToolsInitialize();
 
 		InterstitialHelper.init();
 		string ai = AndroidAdMobInterstitialID;
-		if (g.cfg.admobInter != null && g.cfg.admobInter.Length > 4) {
-			ai = g.cfg.admobInter;
+		if (Snippets.g.cfg.admobInter != null && Snippets.g.cfg.admobInter.Length > 4) {
+			ai = Snippets.g.cfg.admobInter;
 		}
 		AdMobHelper.initInterstitial(ai);
 		g.selfInstantiate();

@@ -3,7 +3,6 @@ using System.Timers;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Networking;
 using Snippets;
 using System.Security.Cryptography;
 

@@ -12,18 +12,18 @@ public class ScriptButtonManagement : MonoBehaviour {
 		Tools.ourGames("");
 	}
 	public void OnClickGetGame() {
-		AdElement ad = g.ownAds.getCurrentAd();
+		AdElement ad = Snippets.g.ownAds.getCurrentAd();
 		if (ad == null)
 			return;
 
 				if (ad.gameLink1.StartsWith("http")) {
-					Application.OpenURL(ad.gameLink1 + "?ref=" + g.bundleID);
+					Application.OpenURL(ad.gameLink1 + "?ref=" + Snippets.g.bundleID);
 				} else {
 					Tools.openMarketplace(ad.gameLink1, "own_ads_inters");
 				}
 		
-		g.ownAds.addToClickedList(ad);
-		g.saveCfg();
+		Snippets.g.ownAds.addToClickedList(ad);
+		Snippets.g.saveCfg();
 		imageShower.reloadNextAd();
 	}
 

@@ -9,21 +9,21 @@ static class TrackerManager
 	public static void trackLevelUp(int newLevel)
 	{
 		FirebaseAnalytics.LogEvent(FirebaseAnalytics.EventLevelUp,FirebaseAnalytics.ParameterLevel,newLevel);		
-		if(g.tracker!=null)
-			g.tracker.trackEvent("level_up",""+newLevel,string.Empty);
+		if(Snippets.g.tracker!=null)
+			Snippets.g.tracker.trackEvent("level_up",""+newLevel,string.Empty);
 	}
 	
 	public static void trackScore(int newScore)
 	{
 		FirebaseAnalytics.LogEvent(FirebaseAnalytics.EventPostScore,FirebaseAnalytics.ParameterScore,newScore);
-		if(g.tracker!=null)
-			g.tracker.trackEvent("score",""+newScore,string.Empty);
+		if(Snippets.g.tracker!=null)
+			Snippets.g.tracker.trackEvent("score",""+newScore,string.Empty);
 	}
 	
 	public static void trackEvent(string cat,string act,string lab="")
 	{
         FirebaseAnalytics.LogEvent(cat,act,lab);
-		if(g.tracker!=null)
-			g.tracker.trackEvent(cat,act,lab);
+		if(Snippets.g.tracker!=null)
+			Snippets.g.tracker.trackEvent(cat,act,lab);
     }
 }

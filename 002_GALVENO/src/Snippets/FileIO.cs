@@ -14,7 +14,8 @@ namespace Snippets
 
         public static MemoryStream readContentFile(string fn)
         {            
-            return null;
+            if (!fn.StartsWith("Assets/")) fn="Assets/"+fn;
+            return genericReadFile(fn);
         }
 
 
@@ -76,7 +77,7 @@ namespace Snippets
         {
             try
             {
-                File.Delete(fn);
+                File.Delete(persistentPath + "/" + fn);
 
                 return true;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Timers;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Networking;
 using System.Net;
 using Snippets;
 using System.Security.Cryptography;
