@@ -120,10 +120,10 @@ namespace Snippets {
 			g.cfg.admobBanner = tree.getString("gb", null); //banner
 			g.cfg.admobInter = tree.getString("gi", null); //interstitial
 			g.cfg.petar = tree.getBool("petar", false);
-			g.saveCfg();
 
 			g.ownAds.setConfigurationString(aq);
 			g.ownAds.reloadOwnAdInformation(g.gameID);
+			g.saveCfg();
 		}
 
 
