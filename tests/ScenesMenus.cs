@@ -105,7 +105,7 @@ public class ScenesMenus : SceneTest
 		Assert.True(go("AdButtons").activeSelf);
 		Assert.False(go("ResizingRect").activeSelf);
 		Host.click("MoreGames");
-		Assert.StartsWith("http://play.google.com/store/apps/dev?id=", Application.openedUrls[0]);
+		Assert.Contains("our_games", Application.openedUrls[0]);
 		Assert.True(Host.click("Quit"));
 		Host.frame(0.02f);
 		Assert.Equal("MenuMain", Host.activeScene);

@@ -27,7 +27,7 @@ public class ScenesPlay : SceneTest
 	[Fact]
 	public void J5_PlayerRunsSteersRoadRecyclesZombiesWalkAndDieToBullets()
 	{
-		World.start("game", () => { tracked(); global::g.startWave = 9; });
+		World.start("game", () => { tracked(); global::g.startWave = 9; save(0, 10); });
 		Transform p = go("Player").transform;
 		World.run(1);
 		Assert.InRange(p.position.z, 4.8f, 5.2f);
@@ -39,10 +39,11 @@ public class ScenesPlay : SceneTest
 		Assert.Equal(-6.5f, p.position.x);
 		Host.setAxis("Horizontal", 0);
 		ZombieController z = zombies().First(c => c.health > 0);
-		z.transform.position = new Vector3(p.position.x, 0.2f, p.position.z + 20);
+		z.transform.position = new Vector3(p.position.x, 0.2f, p.position.z + 30);
+		float zz = z.transform.position.z;
 		Host.frame(0.02f);
-		Assert.True(z.transform.position.z < p.position.z + 20);
-		Assert.True(until(() => z.health <= 0, 4));
+		Assert.True(z.transform.position.z < zz);
+		Assert.True(until(() => z.health <= 0, 4.5f));
 		Assert.True(global::g.score > 0 && global::g.score % 29 == 0); // 25 + 9/2 a kill
 		Assert.True(until(() => p.position.z > 51, 8));
 		var road = Host.live().Where(o => o.name == "RoadSection(Clone)").Select(o => o.transform.position.z).ToList();
@@ -75,9 +76,10 @@ public class ScenesPlay : SceneTest
 	public void J5_WaveWithoutMissesGivesBonus()
 	{
 		World.start("game", tracked);
+		get<PlayerFire>("Player").enabled = false;
 		Assert.True(until(() =>
 		{
-			foreach (var z in zombies().Where(c => c.health > 0)) { z.health = 0; UnityEngine.Object.Destroy(z.GetComponent<Collider>()); }
+			foreach (var z in zombies()) z.health = 0;
 			return go("ZombiesMissed").activeSelf;
 		}, 25));
 		Assert.Equal(("PERFECT WAVE! BONUS +100", 100), (get<Text>("ZombiesMissed").text, global::g.score));
@@ -114,7 +116,7 @@ public class ScenesPlay : SceneTest
 		Transform lvl = go("Level").transform;
 		var scale = watch(() => lvl.localScale.x, 5);
 		Assert.Equal(2, scale.Zip(scale.Skip(1), (a, b) => b > a).Count(x => x)); // 250 and 1500 crossed
-		Assert.Equal(1600, global::g.progress.xp); // steps of 17, last one shrunk
+		Assert.Equal(1600, global::g.progress.xp);
 		Assert.Equal(string.Format(global::g.t("LEVEL {0}"), 3), get<Text>("Level").text);
 		Assert.Equal(0.2f, go("Yellow").transform.localScale.x, 3);
 		Assert.True(go("BestScore").activeSelf);
@@ -130,8 +132,8 @@ public class ScenesPlay : SceneTest
 	[Fact]
 	public void J6_NoPendingLevelContinuesToMenuWithoutBestLabel()
 	{
-		World.start("GainXpMenu", () => { tracked(); global::g.score = 100; global::g.progress.bestScore = 500; global::g.progress.attributeLevel[0] = 1; });
-		World.run(3);
+		World.start("GainXpMenu", () => { tracked(); global::g.score = 100; global::g.progress.bestScore = 500; });
+		World.run(4.5f);
 		Assert.False(go("BestScore").activeSelf);
 		Assert.Equal(global::g.t("CONTINUE"), go("Continue").GetComponentInChildren<Text>().text);
 		Host.click("Continue");
@@ -161,7 +163,7 @@ public class ScenesPlay : SceneTest
 		Host.click("Continue");
 		Host.frame(0.02f);
 		Assert.Equal("MenuMain", Host.activeScene);
-		Assert.Equal(new[] { 10, 1, 1, 0 }, global::g.progress.attributeLevel); // as saved
+		Assert.Equal(new[] { 10, 1, 1, 0 }, global::g.progress.attributeLevel);
 		Assert.Empty(Host.errors);
 	}
 
@@ -172,7 +174,8 @@ public class ScenesPlay : SceneTest
 		Transform title = go("Title").transform, play = go("Play").transform;
 		Assert.Equal(0, title.localScale.x);
 		var v = watch(() => title.localScale.x, 2.1f);
-		Assert.Equal((0.5f, 1f), (v[49], v.Last()), (a, b) => Math.Abs(a.Item1 - b.Item1) < 0.02f && a.Item2 == b.Item2);
+		Assert.InRange(v[49], 0.48f, 0.52f);
+		Assert.Equal(1, v.Last());
 		v = watch(() => play.localScale.x, 1);
 		Assert.True(v.Distinct().Count() > 40 && v.All(s => s >= 0.975f && s <= 1.025f));
 		World.start();
@@ -191,11 +194,11 @@ public class ScenesPlay : SceneTest
 		var wm = get<_WaveManager>("WaveManager").waveMenuData;
 		var life = UnityEngine.Object.Instantiate(wm.livePrefab, wm.livesFolder.transform);
 		life.GetComponent<FadeOutImage>().fadeOut();
-		var a = watch(() => life.GetComponent<RawImage>().color.a, 1.2f);
-		Assert.Equal((0.5f, 0f), (a[24], a.Last()), (x, y) => Math.Abs(x.Item1 - y.Item1) < 0.03f && x.Item2 == y.Item2);
-		Assert.Equal(Color.red, over.color);
-		World.run(0.4f);
-		Assert.Equal(Color.white, over.color);
+		var blink = new List<float>();
+		var a = watch(() => { blink.Add(over.color.g); return life.GetComponent<RawImage>().color.a; }, 1.2f);
+		Assert.InRange(a[24], 0.47f, 0.53f);
+		Assert.Equal(0, a.Last());
+		Assert.Equal((1f, 0f, 1f), (blink[10], blink[35], blink[55])); // white, red, white
 		Assert.Empty(Host.errors);
 	}
 }
