@@ -25,7 +25,7 @@ public abstract class SceneTest : IDisposable
 
 	// Counts the interstitials the ad service stand-in shows.
 	protected void hook() { ((InterstitialAd)World.getStatic(typeof(AdMobHelper), "interstitialAd")).OnAdOpening += (s, e) => shown++; }
-	// A scene started on its own has no tracker (see report): give it one.
+	// A scene started on its own has no tracker: give it one.
 	protected static void tracked() { S.tracker = new Snippets.Tracker("", ""); }
 	protected static GameObject go(string n) => Host.live().First(o => o.name == n);
 	protected static T get<T>(string n) where T : class => go(n).GetComponent<T>();

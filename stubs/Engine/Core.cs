@@ -176,7 +176,6 @@ namespace UnityEngine
 		internal static bool building;
 		public static string activeScene = string.Empty;
 		public static List<Exception> errors = new List<Exception>();
-		public static float time;
 
 		public static void register(string scene, Action build) { builders[scene] = build; }
 
@@ -228,7 +227,6 @@ namespace UnityEngine
 		public static void frame(float dt)
 		{
 			Time.deltaTime = dt;
-			time += dt;
 			List<Action> acts;
 			lock (laterActions) { acts = laterActions.ToList(); laterActions.Clear(); }
 			foreach (Action a in acts) run(a);

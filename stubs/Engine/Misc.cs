@@ -191,12 +191,10 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public bool loop;
-		public bool isPlaying { get; private set; }
 		public static List<string> played = new List<string>();
 
 		public void Play()
 		{
-			isPlaying = true;
 			record(clip, name);
 		}
 
