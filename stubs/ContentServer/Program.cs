@@ -50,11 +50,11 @@ public class ContentServer
 					path = Uri.UnescapeDataString(path.Split('?', '#')[0]);
 					string file = Path.GetFullPath(Path.Combine(root, path.TrimStart('/', '\\')));
 					bool inside = file.StartsWith(root.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar);
-					status = parts[0] != "GET" && parts[0] != "HEAD" ? 405 : inside && File.Exists(file) ? 200 : 404;
-					if (status == 200 && parts[0] == "GET") body = File.ReadAllBytes(file);
+					status = inside && File.Exists(file) ? 200 : 404;
+					if (status == 200) body = File.ReadAllBytes(file);
 				}
 				Console.WriteLine($"[content server] {line} -> {status}");
-				string reason = status switch { 200 => "OK", 404 => "Not Found", 405 => "Method Not Allowed", _ => "Bad Request" };
+				string reason = status switch { 200 => "OK", 404 => "Not Found", _ => "Bad Request" };
 				var resp = Encoding.ASCII.GetBytes($"HTTP/1.1 {status} {reason}\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n");
 				s.Write(resp);
 				s.Write(body);

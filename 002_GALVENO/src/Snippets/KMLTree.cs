@@ -51,9 +51,14 @@ namespace Snippets
 			return node.Value;
 		}
 
+		XElement property(string key)
+		{
+			return node.Elements().FirstOrDefault(x => x.Name.LocalName==key);
+		}
+
 		public string getString(string key,string defaultValue)
 		{
-			XElement e=node.Elements().FirstOrDefault(x => x.Name.LocalName==key);
+			XElement e=property(key);
 			return (e==null)?defaultValue:e.Value;
 		}
 
@@ -70,12 +75,12 @@ namespace Snippets
 
 		public T getSerializedProperty<T>(string key)
 		{
-			XElement e=node.Elements().FirstOrDefault(x => x.Name.LocalName==key);
-			if(e==null || e.FirstNode==null)
+			XElement e=property(key)?.Elements().FirstOrDefault();
+			if(e==null)
 				return default(T);
 			try
 			{
-				return WSANativeSerialisation.DeserialiseXML<T>(e.Elements().First().ToString());
+				return WSANativeSerialisation.DeserialiseXML<T>(e.ToString());
 			}
 			catch
 			{
