@@ -105,7 +105,7 @@ public static class Scenes
 		GameObject canvas = obj("Canvas");
 		MainMenu mm = obj("MainMenu").AddComponent<MainMenu>();
 		mm._clip = new AudioClip("start sample");
-		text("Title", canvas, "ZOMBIES ON THE ROAD").gameObject.AddComponent<AppearFadeIn>();
+		text("Title", canvas, "GALVENO").gameObject.AddComponent<AppearFadeIn>();
 		button("Play", canvas, mm.OnPlayClick, "PLAY").gameObject.AddComponent<ResizingButtonAnim>();
 		mm.wave10Btn = waveButton("Wave10", canvas, 10, mm.OnPlayWave10);
 		mm.wave20Btn = waveButton("Wave20", canvas, 20, mm.OnPlayWave20);
