@@ -322,20 +322,21 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly string[] names = { "Awake", "Start", "FixedUpdate", "Update" };
+
 		// Unity finds the message methods by name, private ones too.
 		static MethodInfo find(Type t, string m)
 		{
 			MethodInfo[] ms;
 			if (!methods.TryGetValue(t, out ms))
 			{
-				string[] names = { "Awake", "Start", "FixedUpdate", "Update" };
 				ms = new MethodInfo[names.Length];
 				for (int i = 0; i < names.Length; i++)
 					for (Type x = t; x != null && x != typeof(MonoBehaviour) && ms[i] == null; x = x.BaseType)
 						ms[i] = x.GetMethod(names[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				methods[t] = ms;
 			}
-			return ms[Array.IndexOf(new[] { "Awake", "Start", "FixedUpdate", "Update" }, m)];
+			return ms[Array.IndexOf(names, m)];
 		}
 
 		internal static GameObject goOf(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
