@@ -89,6 +89,12 @@ public class ToolsTests
 		Assert.True(wait(() => FileIO.readLocalFile(f)?.Length == 33));
 		AdElement ad = S.ownAds.getBannerAd();
 		Assert.Equal((12, "com.x", 64, 32), (ad.gameID, ad.gameLink1, ad.tex.width, ad.tex.height));
+		string builtIn = Path.Combine("Assets", "KTools", "DorrarenIntAds", "builtInAds");
+		Directory.CreateDirectory(builtIn);
+		File.WriteAllBytes(Path.Combine(builtIn, "b13"), png(16, 8));
+		S.cfg.ownAdsCfg.ownAdsString = "<kml><banner><id>13</id><file>b13.png</file></banner><ownAdOrder>13</ownAdOrder><ownAdMethod>1</ownAdMethod></kml>";
+		Assert.True(S.ownAds.reloadOwnAdInformation());
+		Assert.Equal(16, S.ownAds.getBannerAd().tex.width);
 	}
 
 	[Fact]
@@ -111,6 +117,8 @@ public class ToolsTests
 		o.addToClickedList(o.getBannerAdByID(14));
 		Assert.False(o.hasUnclickedBanners());
 		Assert.Null(o.getBannerAd());
+		Assert.False(loadAds(1, "<override>1</override><overrideUntil>2000-01-01</overrideUntil>").mustOverrideOtherAds());
+		Assert.True(loadAds(1, "<override>1</override><overrideUntil>2999-01-01</overrideUntil>").mustOverrideOtherAds());
 	}
 
 	[Fact]
@@ -155,6 +163,8 @@ public class ToolsTests
 		byte[] d = w.getMemoryStream().ToArray();
 		call("unxor", d);
 		call("helloDownloaded", d, true);
+		Assert.Null(S.cfg.admobInter); // the reply is applied on the main thread, at the next frame
+		World.run(0.02f);
 		Assert.Equal(("inter-123", "banner-9", true), (S.cfg.admobInter, S.cfg.admobBanner, S.cfg.petar));
 		Assert.True(S.ownAds.hasDataLoaded());
 		Assert.Equal("inter-123", KMLTree.createKMLTree(FileIO.readLocalFile("config.kml")).getSerializedProperty<Config>("cfg").admobInter);

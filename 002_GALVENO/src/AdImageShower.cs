@@ -71,6 +71,7 @@ public class AdImageShower : MonoBehaviour {
 		if (waitingMode) {
 			updateAdStatus();
 			updateWaitingMode();//if too much, some decission is taken
+			if (!waitingMode) return;
 			if (Snippets.g.ownAdsHavePriority && ownAdStatus == AdStatus.LoadedOK) {
 				showOurAd();
 			} else if (!Snippets.g.ownAdsHavePriority && otherAdStatus == AdStatus.LoadedOK) {
@@ -129,6 +130,7 @@ public class AdImageShower : MonoBehaviour {
 	}
 
 	void gotoMainMenu(bool showInterstitial) {
+		waitingMode = false;
 		if (showInterstitial)
 			InterstitialHelper.show();
 		SceneManager.LoadScene(DorrarenIntAds.nextScene);

@@ -99,7 +99,7 @@ public class BulletMove : MonoBehaviour {
 
     /// <summary>
     /// The bullet goes back to the pool first, so it is freed even when the zombie survives.
-    /// Returns true when health reaches zero or below.
+    /// Returns true when this hit brings health to zero or below.
     /// </summary>
     private bool hitEnemy(Collider other, float damage)
     {
@@ -107,6 +107,9 @@ public class BulletMove : MonoBehaviour {
 
         ZombieController zombie = other.GetComponent<ZombieController>();
         // The hit collider's object must carry a ZombieController; otherwise this throws.
+        // A zombie already killed in this step, before its collider goes, scores no second time.
+        if (zombie.health <= 0)
+            return false;
         zombie.health -= damage;
 
         if (zombie.health > 0)

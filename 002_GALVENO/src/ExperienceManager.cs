@@ -71,8 +71,8 @@ static class ExperienceManager
     }
     public static void getInfoForLevel(int nLevel, out int minExp, out int maxExp)
     {
-        // Levels 40 and up share the last threshold, with 2^30 as the open upper bound.
-        if (nLevel >= 40)
+        // The top level (41) starts at the last threshold, with 2^30 as the open upper bound.
+        if (nLevel > 40)
         {
             minExp = expLevels[40];
             maxExp = 1073741824;

@@ -288,7 +288,7 @@ public float zombieDisappearDistance;
 
                 if (nMissedZombies == 0)
                 {
-                    waveMenuData.zombiesMissed.text = string.Format(g.t("PERFECT WAVE! BONUS +{0}"),(nWave+1)* 100);
+                    waveMenuData.zombiesMissed.text = string.Format(g.t("PERFECT WAVE! BONUS +{0}"), 100 + nWave * 50);
                     // Bonus score is only awarded when no zombie got past.
                     g.score += 100 + nWave * 50;
                 }

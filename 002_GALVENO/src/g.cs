@@ -81,7 +81,8 @@ public class g : MonoBehaviour
 
 
         string lang;
-        // Only Spanish selects its own file; every other system language uses English.
+        // Only Spanish selects its own file; every other system language uses English, unless a
+        // debug build sets forcedLanguageForDebug.
         switch (Application.systemLanguage)
         {
             case SystemLanguage.Spanish:
@@ -91,6 +92,8 @@ public class g : MonoBehaviour
                 lang = "en";
                 break;
         }
+        if (Debug.isDebugBuild && !string.IsNullOrEmpty(forcedLanguageForDebug))
+            lang = forcedLanguageForDebug;
         Lang.initializeXML("text/en.xml", "text/" + lang + ".xml", lang);
     }
 
@@ -110,6 +113,7 @@ public class g : MonoBehaviour
     private void Update()
     {
         // Runs every frame across scenes, since this object is kept on scene load.
+        ThreadTools.runUIActions();
         InterstitialHelper.update();
         if(Snippets.g.tracker.requiresKeepAlive())
         {

@@ -63,6 +63,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
+		/// <summary>The example host runs as a release player.</summary>
+		public static bool isDebugBuild;
 		public static void Log(object message) { Console.WriteLine("[log] " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}

@@ -69,7 +69,7 @@ namespace Snippets{
 
             MemoryStream ms;
 
-            if (fn.StartsWith("Content/"))
+            if (fn == mediaFileOnContent)
             {
                 ms = FileIO.readContentFile(fn);
             }

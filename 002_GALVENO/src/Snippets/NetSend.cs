@@ -32,7 +32,7 @@ namespace Snippets {
 			unxor(data);
 			KDebug.Log("Recv Hello");
 			KMLTree tree = KMLTree.createKMLTree(data);
-			processHello(tree);
+			ThreadTools.runInUIThread(() => processHello(tree));
 		}
 
 
@@ -44,6 +44,7 @@ namespace Snippets {
 			request.Method = "GET";
 			KDebug.Log("crap 0 " + url);
 			request.BeginGetResponse(ar => {
+				byte[] data = null;
 				try {
 					var response = request.EndGetResponse(ar);
 					using (var stream = response.GetResponseStream()) {
@@ -58,13 +59,13 @@ namespace Snippets {
 								memoryStream.Write(buffer, 0, read);
 							}
 							KDebug.Log("crap 3");
-							byte[] data = memoryStream.ToArray();
+							data = memoryStream.ToArray();
 							callback(data, true);
 						}
 					}
 				} catch (Exception ex) {
-
-					callback(null, false);
+					// A failure in the success callback itself is only logged
+					if (data == null) callback(null, false);
 					KDebug.Log("errNetSend " + ex.Message);
 				}
 			}, null);

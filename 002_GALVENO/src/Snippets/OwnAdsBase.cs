@@ -116,7 +116,7 @@ abstract class OwnAdsBase
 
 	public bool mustOverrideOtherAds()
 	{
-		if(this.ownAdsOverrideOtherAds==true)
+		if(this.ownAdsOverrideOtherAds==true && DateTime.Now<=overrideTime)
 			return true;
 		return false;
 	}
@@ -137,7 +137,7 @@ abstract class OwnAdsBase
 		for(i=0;i<games.Count();i++)
 		{
 			if(games[i].Length==0)
-				break;
+				continue;
 			int n=cpp.atoi(games[i]);
 			if(n==g.gameID) continue;
 			lst.Add(n);

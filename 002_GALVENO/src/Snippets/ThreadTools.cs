@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 
 
@@ -7,6 +8,8 @@ namespace Snippets
 {
 	public static class ThreadTools
 	{
+		static List<Action> uiActions=new List<Action>();
+
 		static ThreadTools ()
 		{
 		}
@@ -25,9 +28,22 @@ namespace Snippets
 			
 		}
 		
+		///<summary>Queued here; runUIActions runs it on the main thread, once per frame</summary>
 		public static void runInUIThread(Action act)
 		{
-			act();
+			lock(uiActions) uiActions.Add(act);
+		}
+
+		public static void runUIActions()
+		{
+			List<Action> acts;
+			lock(uiActions)
+			{
+				acts=new List<Action>(uiActions);
+				uiActions.Clear();
+			}
+			foreach(Action act in acts)
+				act();
 		}
 		public static void runInThreadPool(Action act)
 		{

@@ -22,7 +22,7 @@ namespace Snippets
 			byte[] bytes=Encoding.UTF8.GetBytes(str);
 			
 			int checksum=0;
-			for(int i=0;i<str.Length;i++)
+			for(int i=0;i<bytes.Length;i++)
 			{
 				int b=bytes[i];
 				checksum+=b<<(i%8);

@@ -275,7 +275,7 @@ namespace Snippets
         //filenames
         public static string removeExtension(string filename)
         {
-            int pos=filename.IndexOf('.');
+            int pos=filename.LastIndexOf('.');
             if (pos != -1)
                 return filename.Substring(0, pos);
             return filename;
