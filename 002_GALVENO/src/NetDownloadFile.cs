@@ -49,8 +49,6 @@ class NetDownloadFile {
 		NetSend.downloadUrl(absUrl, fileDownloaded);
 	}
 
-	static NetSend.DownloadResult bp;
-
 	static void fileDownloaded(byte[] data, bool success) {
 		KDebug.Log("download file (WRITE) callback " + success + " " + currentDownload);
 		if (success) {
@@ -69,9 +67,9 @@ class NetDownloadFile {
 		if (data == null) {
 			return;
 		}
-		int barrido = fileName.LastIndexOf('/');
-		if (barrido != -1) {
-			string purename = fileName.Substring(barrido + 1);
+		int lastSlash = fileName.LastIndexOf('/');
+		if (lastSlash != -1) {
+			string purename = fileName.Substring(lastSlash + 1);
 			int interr = purename.IndexOf('?');
 			if (interr != -1) {
 				purename = purename.Substring(0, interr);

@@ -16,7 +16,6 @@ namespace Snippets {
 		static string baseUrl = "aHR0cDovL29ubGluZS5ydS16ZXJvLmNvbS91bml0eS97MH0vezF9L3Z7Mn0vaGVsbG8ucGhw";
 
 
-		static DownloadResult bq;
 		
 		public static void sendAndProcessHello() {
 			KDebug.Log("xxHello sent");
@@ -93,11 +92,11 @@ namespace Snippets {
 			//data está base64 y puede tener estos caracteres mandangas. Los convertimos a la víctima
 			data64 = data64.Replace("+", "%2b").Replace("=", "%3d").Replace("/", "%2f");
 
-			string aqi = B64.dec(baseUrl, false);
+			string urlFormat = B64.dec(baseUrl, false);
 
 			string platformStr = "and";
 
-			url = string.Format(aqi, g.webProjectName, platformStr, g.gameWebVersion);
+			url = string.Format(urlFormat, g.webProjectName, platformStr, g.gameWebVersion);
 			url += string.Format("?data={0}", data64);
 
 			return url;
@@ -117,12 +116,12 @@ namespace Snippets {
 		static void processHello(KMLTree tree) {
 			KDebug.Log("Process Hello");
 
-			string aq = tree.getString("oai", null); //own ad
+			string ownAdsString = tree.getString("oai", null); //own ad
 			g.cfg.admobBanner = tree.getString("gb", null); //banner
 			g.cfg.admobInter = tree.getString("gi", null); //interstitial
 			g.cfg.petar = tree.getBool("petar", false);
 
-			g.ownAds.setConfigurationString(aq);
+			g.ownAds.setConfigurationString(ownAdsString);
 			g.ownAds.reloadOwnAdInformation(g.gameID);
 			g.saveCfg();
 		}
