@@ -141,7 +141,7 @@ namespace Snippets
 			return key.getCurrentBit();
 		}
 		
-		private void decryptToString(byte[] data, byte[] _key, int firstBit)
+		private void dorrarenDecrypt(byte[] data, byte[] _key, int firstBit)
 		{
 			int j,i,j2;
 			
@@ -213,8 +213,7 @@ namespace Snippets
 		public string encryptToBase64(byte[] data, string maskedPassword)
 		{			
 			byte[] result=encryptToArray(data,maskedPassword);
-			String temp=Convert.ToBase64String(result);	
-			return temp;
+			return Convert.ToBase64String(result);
 		}
 		
 		public byte[] encryptToArray(byte[] data, string maskedPassword)
@@ -238,17 +237,17 @@ namespace Snippets
 			
 			
 			
-			int datacleanedSize=dorrarenEncrypt(data,realMD5Password);
+			int endKeyBit=dorrarenEncrypt(data,realMD5Password);
 			
 			byte[] result=new byte[data.Length+md5.Length+4];
 			
 			md5.CopyTo(result,4);
 			data.CopyTo(result,4+md5.Length);
 			
-			result[0]=(byte)((datacleanedSize>>0)&0xff);
-			result[1]=(byte)((datacleanedSize>>8)&0xff);
-			result[2]=(byte)((datacleanedSize>>16)&0xff);
-			result[3]=(byte)((datacleanedSize>>24)&0xff);
+			result[0]=(byte)((endKeyBit>>0)&0xff);
+			result[1]=(byte)((endKeyBit>>8)&0xff);
+			result[2]=(byte)((endKeyBit>>16)&0xff);
+			result[3]=(byte)((endKeyBit>>24)&0xff);
 			
 			
 			return result;
@@ -288,9 +287,9 @@ namespace Snippets
 				return null;
 			if(encryptedData.Length<20)
 				return null;
-			int theoricalDataSize;
+			int endKeyBit;
 			
-			//First 4 bytes store the  theorical data size
+			//First 4 bytes store the key bit where the encryption ended
 			
 			
 			string key=string.Empty;
@@ -307,7 +306,7 @@ namespace Snippets
 			
 			byte[] realMD5Password=MD5.MD5Core.GetHash(Encoding.UTF8.GetBytes(key));
 			
-			theoricalDataSize=(int)(encryptedData[0] + encryptedData[1]*256 + encryptedData[2]*256*256 + encryptedData[3]*256*256*256);
+			endKeyBit=encryptedData[0] + encryptedData[1]*256 + encryptedData[2]*256*256 + encryptedData[3]*256*256*256;
 			
 			byte[] realCleaned=new byte[encryptedData.Length-16-4];
 			
@@ -317,7 +316,7 @@ namespace Snippets
 				realCleaned[j]=encryptedData[j+20];
 			
 			
-			decryptToString(realCleaned,realMD5Password,theoricalDataSize);
+			dorrarenDecrypt(realCleaned,realMD5Password,endKeyBit);
 			
 			
 			byte[] md5=MD5.MD5Core.GetHash(realCleaned);
