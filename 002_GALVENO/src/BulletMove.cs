@@ -92,7 +92,7 @@ public class BulletMove : MonoBehaviour {
         pos.y += 1.3f;
         int index = UnityEngine.Random.Range(0, bloodSplash.Length);
 
-        GameObject blood = (GameObject)Instantiate(bloodSplash[index], pos, Quaternion.identity);
+        GameObject blood = Instantiate(bloodSplash[index], pos, Quaternion.identity);
         blood.transform.parent = g.fxFolder.transform;
     }
 

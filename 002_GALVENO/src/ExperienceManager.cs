@@ -48,8 +48,7 @@ static class ExperienceManager
 
     public static int getExp()
     {
-        int exp = g.progress.xp;
-        return exp;
+        return g.progress.xp;
     }
 
     /// <summary>

@@ -25,8 +25,8 @@ public class StatManager : MonoBehaviour
         bar = GetComponentInChildren<XPBar>();
         button = transform.FindChild("Button").GetComponent<Button>();
 
-        Transform obj = base.transform.Find("ProgressBar");
-        statLevel = obj.transform.FindChild("Level").GetComponent<Text>();
+        Transform obj = transform.Find("ProgressBar");
+        statLevel = obj.FindChild("Level").GetComponent<Text>();
 
         button.onClick.AddListener(OnUpgradeLevelClicked);
         setStatNames();
@@ -76,8 +76,8 @@ public class StatManager : MonoBehaviour
 
         int actualLevel = g.progress.attributeLevel[managedStat];
 
-        // Each stat is capped at level 10.
-        if (actualLevel >= 10)
+        // Each stat is capped at g.MaxStatLevel.
+        if (actualLevel >= g.MaxStatLevel)
         {
             return;
         }
@@ -99,7 +99,7 @@ public class StatManager : MonoBehaviour
         float val = level / 10f;
         bar.setValue(val);
 
-        statLevel.text = string.Format(g.t("LEVEL {0}/{1}"), level, 10);
+        statLevel.text = string.Format(g.t("LEVEL {0}/{1}"), level, g.MaxStatLevel);
     }
 
     void Start()

@@ -46,7 +46,7 @@ public class XPMenuController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        status = XPMenuController.Status.Showing;
+        status = Status.Showing;
         timeToNextStatus = 2.0f;
         continueButton.gameObject.SetActive(false);
         // The level is taken before any XP is added, so a level change during the count can be
@@ -101,10 +101,10 @@ public class XPMenuController : MonoBehaviour
         ExperienceManager.getInfoForLevel(level, out baseXp, out nextXP);
 
         float actual = g.progress.xp - baseXp;
-        float base2 = nextXP - baseXp;
+        float levelSpan = nextXP - baseXp;
 
         // Fraction of the way through the current level: base 100, next 200 and xp 150 give 0.5.
-        float val = actual / base2;
+        float val = actual / levelSpan;
         xpBar.setValue(val);
     }
 

@@ -31,9 +31,9 @@ abstract class OwnAdsBase
 	
 	public void loadElement(KMLTree tree)
 	{
-		int gameID=(int) tree.getInt("id",-1);
-		string link=(string) tree.getString("link",string.Empty);
-		string wLink=(string) tree.getString("wLink",string.Empty);
+		int gameID=tree.getInt("id",-1);
+		string link=tree.getString("link",string.Empty);
+		string wLink=tree.getString("wLink",string.Empty);
 
 
 
@@ -44,7 +44,7 @@ abstract class OwnAdsBase
 			elem.gameID=gameID;
 			elem.gameLink1=link;
 			elem.gameLink2=wLink;
-			elem.mediaFile=child.getValue() as string;
+			elem.mediaFile=child.getValue();
 
 			bannerList.Add(elem);
 		}

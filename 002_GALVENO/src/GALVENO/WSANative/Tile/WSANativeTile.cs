@@ -20,8 +20,7 @@ namespace GALVENO.WSANative.Tile
 
         public static IEnumerable<string> FindAllSecondaryTiles()
         {
-            IEnumerable<string> tiles = new List<string>();
-            return tiles;
+            return new List<string>();
         }
     }
 }
