@@ -50,7 +50,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J1_StartUpFillsToolsMakesGAndShowsOwnAdsScene()
+	public void StartUpFillsToolsMakesGAndShowsOwnAdsScene()
 	{
 		World.start(before: () =>
 		{
@@ -73,7 +73,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J2_GLoadsProgressPlaysMusicAndSpeaksSystemLanguage()
+	public void GLoadsProgressPlaysMusicAndSpeaksSystemLanguage()
 	{
 		Environment.SetEnvironmentVariable("LANG", "es_ES.UTF-8");
 		World.start(before: () => { global::g.progress.bestScore = 321; GameStorage.saveProgress(); global::g.progress = new GameProgress(); });
@@ -96,7 +96,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J3_OwnAdShowsWithButtonsAndQuitGoesOn()
+	public void OwnAdShowsWithButtonsAndQuitGoesOn()
 	{
 		World.start(before: ownAds);
 		World.run(0.1f);
@@ -113,7 +113,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J3_GetGameOpensLinkSavesClickAndShowsNextAd()
+	public void GetGameOpensLinkSavesClickAndShowsNextAd()
 	{
 		World.start(before: ownAds);
 		World.run(0.1f);
@@ -130,7 +130,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J3_WithoutOwnAdsGoesOnAfter10sWithInterstitial()
+	public void WithoutOwnAdsGoesOnAfter10sWithInterstitial()
 	{
 		World.start();
 		hook();
@@ -142,7 +142,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J3_AdMobWinsOverOwnAdWithoutPriority()
+	public void AdMobWinsOverOwnAdWithoutPriority()
 	{
 		World.start(before: ownAds);
 		S.ownAdsHavePriority = false;
@@ -153,7 +153,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J4_MainMenuStartsWavesLocksUnreachedAndShowsInterstitialOnReturn()
+	public void MainMenuStartsWavesLocksUnreachedAndShowsInterstitialOnReturn()
 	{
 		World.start();
 		S.ownAdsHavePriority = false;
@@ -183,7 +183,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J10_InterstitialLoadsShowsReloadsAndRetriesAfterFailure()
+	public void InterstitialLoadsShowsReloadsAndRetriesAfterFailure()
 	{
 		World.start();
 		hook();
@@ -205,7 +205,7 @@ public class ScenesMenus : SceneTest
 	}
 
 	[Fact]
-	public void J16_SelectingMarkedChildSelectsItsParent()
+	public void SelectingMarkedChildSelectsItsParent()
 	{
 		World.start("MenuMain", tracked);
 		UnityEditor.Selection.activeGameObject = Host.find("LogoText");

@@ -25,7 +25,7 @@ public class ScenesPlay : SceneTest
 	}
 
 	[Fact]
-	public void J5_PlayerRunsSteersRoadRecyclesZombiesWalkAndDieToBullets()
+	public void PlayerRunsSteersRoadRecyclesZombiesWalkAndDieToBullets()
 	{
 		World.start("game", () => { tracked(); global::g.startWave = 9; save(0, 10); });
 		Transform p = go("Player").transform;
@@ -52,7 +52,7 @@ public class ScenesPlay : SceneTest
 	}
 
 	[Fact]
-	public void J5_WaveScheduleGrowsAndIsCapped()
+	public void WaveScheduleGrowsAndIsCapped()
 	{
 		World.start("game", tracked);
 		var wm = get<_WaveManager>("WaveManager");
@@ -73,7 +73,7 @@ public class ScenesPlay : SceneTest
 	}
 
 	[Fact]
-	public void J5_WaveWithoutMissesGivesBonus()
+	public void WaveWithoutMissesGivesBonus()
 	{
 		World.start("game", tracked);
 		get<PlayerFire>("Player").enabled = false;
@@ -87,7 +87,7 @@ public class ScenesPlay : SceneTest
 	}
 
 	[Fact]
-	public void J5_MissesCostLivesThenGameOverKeepsBestAndMaxWave()
+	public void MissesCostLivesThenGameOverKeepsBestAndMaxWave()
 	{
 		// Lives level 10 (15 lives), enemies halved: wave 1 sends 7, wave 2 sends 8.
 		World.start("game", () => { tracked(); global::g.progress.bestScore = 30; save(0, 0, 0, 10, 10); });
@@ -110,7 +110,7 @@ public class ScenesPlay : SceneTest
 	}
 
 	[Fact]
-	public void J6_ScoreFlowsIntoXpPulsingEachLevelThenLevelUp()
+	public void ScoreFlowsIntoXpPulsingEachLevelThenLevelUp()
 	{
 		World.start("GainXpMenu", () => global::g.score = 1600);
 		Transform lvl = go("Level").transform;
@@ -130,7 +130,7 @@ public class ScenesPlay : SceneTest
 	}
 
 	[Fact]
-	public void J6_NoPendingLevelContinuesToMenuWithoutBestLabel()
+	public void NoPendingLevelContinuesToMenuWithoutBestLabel()
 	{
 		World.start("GainXpMenu", () => { tracked(); global::g.score = 100; global::g.progress.bestScore = 500; });
 		World.run(4.5f);
@@ -143,7 +143,7 @@ public class ScenesPlay : SceneTest
 	}
 
 	[Fact]
-	public void J7_LevelUpSpendsPendingLevelsCapsAtTenThenContinues()
+	public void LevelUpSpendsPendingLevelsCapsAtTenThenContinues()
 	{
 		// xp 60000 is level 12; 10 already spent.
 		World.start("LevelUp", () => { tracked(); save(60000, 9, 1); });
@@ -168,7 +168,7 @@ public class ScenesPlay : SceneTest
 	}
 
 	[Fact]
-	public void J17_ScreenEffectsAnimateFrameByFrame()
+	public void ScreenEffectsAnimateFrameByFrame()
 	{
 		World.start("MenuMain", tracked);
 		Transform title = go("Title").transform, play = go("Play").transform;

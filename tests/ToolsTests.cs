@@ -49,7 +49,7 @@ public class ToolsTests
 	static int[] seq(OwnAds o, int n, bool exit = false) => Enumerable.Range(0, n).Select(_ => o.getBannerAd(exit)?.gameID ?? -1).ToArray();
 
 	[Fact]
-	public void J8_progressKeptBetweenRunsAndUpgrades()
+	public void ProgressKeptBetweenRunsAndUpgrades()
 	{
 		string dir = World.start();
 		global::g.progress = new GameProgress { bestScore = 900, xp = 42, maxWaveReached = 21, attributeLevel = new[] { 3, 5, 10, 4 } };
@@ -78,7 +78,7 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void J9_ownAdMediaDownloadedAndShown()
+	public void OwnAdMediaDownloadedAndShown()
 	{
 		World.start();
 		string f = Guid.NewGuid().ToString("N") + ".png", img = Path.Combine(World.contentFolder, "ads", "img");
@@ -122,7 +122,7 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void J11_eventReachesTrackingService()
+	public void EventReachesTrackingService()
 	{
 		World.start();
 		string log = capture(() => TrackerManager.trackEvent("shoot", "wave", "3"), "ec=shoot&ea=wave&el=3");
@@ -148,7 +148,7 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void J12_helloBuiltThenReplyUpdatesConfigAndOwnAds()
+	public void HelloBuiltThenReplyUpdatesConfigAndOwnAds()
 	{
 		World.start();
 		Assert.Throws<UriFormatException>(NetSend.sendAndProcessHello);
@@ -171,7 +171,7 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void J13_encryptThenDecrypt()
+	public void EncryptThenDecrypt()
 	{
 		var e = new Encryption();
 		Assert.Equal("zombie wave 12", e.decryptToString(e.encryptToBase64("zombie wave 12", "k3y"), "k3y", out bool ok));
@@ -195,7 +195,7 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void J14_storeLinksAndFiles()
+	public void StoreLinksAndFiles()
 	{
 		string dir = World.start();
 		Application.openedUrls.Clear();
@@ -230,7 +230,7 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void J15_serialisationRoundTrip()
+	public void SerialisationRoundTrip()
 	{
 		var c = new Config { admobInter = "ai", petar = true };
 		c.ownAdsCfg.clickedGames.Add(5);
