@@ -24,7 +24,7 @@ public class ContentServer
 		Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 		new Thread(() =>
 		{
-			try { while (true) { var c = listener.AcceptTcpClient(); ThreadPool.QueueUserWorkItem(_ => Serve(c)); } }
+			try { while (true) { var c = listener.AcceptTcpClient(); new Thread(() => Serve(c)) { IsBackground = true }.Start(); } }
 			catch (SocketException) { } catch (ObjectDisposedException) { }
 		}) { IsBackground = true }.Start();
 	}
