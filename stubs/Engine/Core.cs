@@ -182,7 +182,7 @@ namespace UnityEngine
 		/// <summary>Removes every object and queued action, as a fresh start of the player would.</summary>
 		public static void reset()
 		{
-			foreach (GameObject go in world) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
+			foreach (GameObject go in world.ToList()) kill(go);
 			world.Clear(); pendingLoads.Clear(); pendingDestroy.Clear(); laterActions.Clear(); axes.Clear(); errors.Clear();
 			activeScene = string.Empty;
 		}
